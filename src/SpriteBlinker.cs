@@ -33,14 +33,19 @@ public class SpriteBlinker : MonoBehaviour
 	{
 		// In static mode, blinking starts once blinkTimer reaches startDelay and stops at
 		// startDelay plus blinkDuration.
+		// The start delay is counted here, the blinking in Blink.
 		if (isStatic)
 		{
 			if (blinkTimer >= startDelay)
 			{
-				if (!isStarted)
+				if (!isStarted && !endPlay)
 				{
 					StartBlink();
 				}
+			}
+			else
+			{
+				blinkTimer += Time.deltaTime;
 			}
 			
 			if (isStarted)
