@@ -100,6 +100,11 @@ public class Scene
 		string postfix = words.Length > 2 ? words[2] : "";
 		switch (words.FirstOrDefault())
 		{
+			// A button can only be pressed on the screen that shows it.
+			case "left" or "right" or "play" or "level" when !select.levelSelectContainer.activeSelf:
+			case "engine" or "on" or "off" or "siren" or "close" when !select.gameContainer.activeSelf:
+				Console.WriteLine("That button is not on this screen: " + line);
+				break;
 			case "left": select.SwitchLeft(); break;
 			case "right": select.SwitchRight(); break;
 			case "play": select.LoadLevel(); break;

@@ -138,7 +138,7 @@ namespace UnityEngine
 		public void Stop()
 		{
 			playing = false;
-			Say("stops " + clip?.name);
+			Say("stops" + (clip ? " " + clip.name : ""));
 		}
 
 		void Begin(AudioClip played, string how)
