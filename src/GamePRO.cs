@@ -26,7 +26,7 @@ public class GamePRO : MonoBehaviour
 	{
 		Instance = this;
 		// Keeps the screen on while the toy plays without touches.
-		Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 	}
 
 	void Start()
