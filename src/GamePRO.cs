@@ -18,7 +18,7 @@ public class GamePRO : MonoBehaviour
 	public AudioClip currentEndSound;
 	bool engineStarted = false;
 	public int levelIndex;
-	bool trinketActive = false;
+	bool sirenActive = false;
 	float levelSirenTimer;
 	float currentSirenTimer;
 
@@ -36,12 +36,12 @@ public class GamePRO : MonoBehaviour
 
 	void Update()
 	{
-		if (trinketActive)
+		if (sirenActive)
 		{
 			currentSirenTimer -= Time.deltaTime;
 			if (currentSirenTimer <= 0)
 			{
-				SwitchOffTrinket();
+				SwitchOffSiren();
 			}
 		}
 	}
@@ -51,15 +51,15 @@ public class GamePRO : MonoBehaviour
 	/// </summary>
 	public void ToggleEngine()
 	{
-		if (!trinketActive)
+		if (!sirenActive)
 		{
 			if (!engineStarted)
 			{
 				engineStarted = true;
 
-				if (trinketActive)
+				if (sirenActive)
 				{
-					SwitchOffTrinket();
+					SwitchOffSiren();
 				}
 				
 				AudioPlayerPRO.Instance.PlaySound(currentStartSound);
@@ -83,7 +83,7 @@ public class GamePRO : MonoBehaviour
 	{
 		if (!engineStarted)
 		{
-			SwitchOffTrinket();
+			SwitchOffSiren();
 			AudioPlayerPRO.Instance.PlaySound(levelSoundsOn[levelIndex]);
 		}
 	}
@@ -92,22 +92,22 @@ public class GamePRO : MonoBehaviour
 	{
 		if (!engineStarted)
 		{
-			SwitchOffTrinket();
+			SwitchOffSiren();
 			AudioPlayerPRO.Instance.PlaySound(levelSoundsOff[levelIndex]);
 		}
 	}
 
 	/// <summary>
 	/// The siren lasts as long as its clip, then Update switches it off. The zero check relies on
-	/// SwitchOffTrinket resetting the timer to exactly 0.
+	/// SwitchOffSiren resetting the timer to exactly 0.
 	/// </summary>
 	public void PlayEffectSiren()
 	{
 		if (!engineStarted)
 		{
-			if (!trinketActive && currentSirenTimer == 0)
+			if (!sirenActive && currentSirenTimer == 0)
 			{
-				trinketActive = true;
+				sirenActive = true;
 				AudioPlayerPRO.Instance.PlayLoopSound(levelSoundsSiren[levelIndex]);
 				effect.SetActive(true);
 				currentSirenTimer = levelSirenTimer;
@@ -118,12 +118,12 @@ public class GamePRO : MonoBehaviour
 	/// <summary>
 	/// Does nothing unless the siren is active; it also clears engineStarted.
 	/// </summary>
-	void SwitchOffTrinket()
+	void SwitchOffSiren()
 	{
-		if (trinketActive)
+		if (sirenActive)
 		{
 			AudioPlayerPRO.Instance.StopLoopSound();
-			trinketActive = false;
+			sirenActive = false;
 			engineStarted = false;
 			effect.SetActive(false);
 			currentSirenTimer = 0;
@@ -155,7 +155,7 @@ public class GamePRO : MonoBehaviour
 			AdMob.Instance.ShowInterstitialBanner();
 		}
 
-		SwitchOffTrinket();
+		SwitchOffSiren();
 		if (engineStarted)
 		{
 			engineStarted = false;
